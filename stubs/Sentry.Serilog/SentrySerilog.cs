@@ -1,7 +1,6 @@
 // Small replacement for the Sentry.Serilog package, which no registry here serves: a Serilog sink
 // that hands events on to the Sentry SDK (the served Sentry package).
 using System;
-using Sentry;
 using Sentry.Serilog;
 using Serilog.Configuration;
 using Serilog.Core;
