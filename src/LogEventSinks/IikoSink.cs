@@ -17,13 +17,13 @@ namespace Plugin.LogEventSinks
         }
 
         /// <summary>
-        /// Error keeps the exception when present; Information maps to Info; every other level,
-        /// including Debug, Verbose and Fatal, maps to Warn.
+        /// Error and Fatal keep the exception when present; Information maps to Info; every other level,
+        /// including Debug and Verbose, maps to Warn.
         /// </summary>
         public void Emit(LogEvent logEvent)
         {
             var message = logEvent.RenderMessage(_formatProvider);
-            if (logEvent.Level == LogEventLevel.Error)
+            if (logEvent.Level >= LogEventLevel.Error)
             {
                 if (logEvent.Exception != null)
                     Resto.Front.Api.PluginContext.Log.Error(message, logEvent.Exception);

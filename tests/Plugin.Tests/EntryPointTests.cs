@@ -73,7 +73,7 @@ namespace Plugin.Tests
                 "Warn: warning",
                 "Warn: debug",
                 "Warn: verbose",
-                "Warn: fatal"
+                "Error: fatal"
             }, Lines());
         }
     }
