@@ -49,10 +49,10 @@ namespace Plugin
         private static void InitializeLogger()
         {
             var loggerConfig = new LoggerConfiguration()
-                .Enrich.WithProperty("ProjectName", Consts.ProjectName, false)
-                .Enrich.WithProperty("SourceName", Consts.SourceName, false)
-                .Enrich.WithProperty("ReleaseVersion", Consts.ReleaseVersion, false)
-                .Enrich.WithProperty("ReleaseType", Consts.ReleaseType, false);
+                .Enrich.WithProperty("ProjectName", Consts.ProjectName)
+                .Enrich.WithProperty("SourceName", Consts.SourceName)
+                .Enrich.WithProperty("ReleaseVersion", Consts.ReleaseVersion)
+                .Enrich.WithProperty("ReleaseType", Consts.ReleaseType);
 
             // Replaces the global Serilog logger; every event goes to the HTTP collector, Sentry
             // and the register's log.
